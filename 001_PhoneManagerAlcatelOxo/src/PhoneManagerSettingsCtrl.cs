@@ -256,26 +256,26 @@ namespace PhoneManagerAlcatelOxo
             // Scelgo la lingua
             switch (oLanguage)
             {
-                case LanguageOption.ITALIAN:
+                case LanguageOption.LO_ITALIANO:
                     sLang = sITALIANO;
                     break;
-                case LanguageOption.ENGLISH:
+                case LanguageOption.LO_INGLESE:
                     sLang = sINGLESE;
                     break;
-                case LanguageOption.FRENCH:
+                case LanguageOption.LO_FRANCESE:
                     sLang = sFRANCESE;
                     break;
-                case LanguageOption.SPANISH:
+                case LanguageOption.LO_SPAGNOLO:
                     sLang = sSPAGNOLO;
                     break;
-                case LanguageOption.GERMAN:
+                case LanguageOption.LO_TEDESCO:
                     sLang = sTEDESCO;
                     break;
                 default:
                     break;
             }
 
-            // For example, "ID_LBL_DISPOSITIVO_TAPI" with ITALIAN gives
+            // For example, "ID_LBL_DISPOSITIVO_TAPI" with LO_ITALIANO gives
             // "ID_LBL_DISPOSITIVO_TAPI_IT". ResourceManager.GetString returns null when the name
             // is missing.
             sResource = sResource + sLang;

@@ -250,19 +250,19 @@ namespace PhoneManagerElmeg
             string sNazionalizza = sINGLESE;
             switch (oLanguage)
             {
-                case LanguageOption.ITALIANO:
+                case LanguageOption.LO_ITALIANO:
                     sNazionalizza = sITALIANO;
                     break;
-                case LanguageOption.INGLESE:
+                case LanguageOption.LO_INGLESE:
                     sNazionalizza = sINGLESE;
                     break;
-                case LanguageOption.FRANCESE:
+                case LanguageOption.LO_FRANCESE:
                     sNazionalizza = sFRANCESE;
                     break;
-                case LanguageOption.SPAGNOLO:
+                case LanguageOption.LO_SPAGNOLO:
                     sNazionalizza = sSPAGNOLO;
                     break;
-                case LanguageOption.TEDESCO:
+                case LanguageOption.LO_TEDESCO:
                     sNazionalizza = sTEDESCO;
                     break;
                 default:
