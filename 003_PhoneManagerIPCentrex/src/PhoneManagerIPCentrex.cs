@@ -91,7 +91,7 @@ namespace PhoneManagerIPCentrex
             m_oLog.EnableLog(m_bEnableLog);
             m_oLog.SetClassName(sCLASS_NAME);
             m_oLog.SetLogFile(m_sLogFolder + m_sLogFile);
-            m_oLog.SetLogMode(LogType.LG_FILE);
+            m_oLog.SetLogMode(LogMode.FILE);
 
 
             // A missing advanced-log entry is written as "0" so the key shows up in the ini for

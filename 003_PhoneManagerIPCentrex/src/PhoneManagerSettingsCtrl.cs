@@ -68,19 +68,19 @@ namespace PhoneManagerIPCentrex
             // Any value not listed keeps the English suffix.
             switch (oLanguage)
             {
-                case LanguageOption.IT:
+                case LanguageOption.LO_ITALIANO:
                     sLanguageCode = "_IT";
                     break;
-                case LanguageOption.EN:
+                case LanguageOption.LO_INGLESE:
                     sLanguageCode = "_EN";
                     break;
-                case LanguageOption.ES:
+                case LanguageOption.LO_SPAGNOLO:
                     sLanguageCode = "_ES";
                     break;
-                case LanguageOption.FR:
+                case LanguageOption.LO_FRANCESE:
                     sLanguageCode = "_FR";
                     break;
-                case LanguageOption.DE:
+                case LanguageOption.LO_TEDESCO:
                     sLanguageCode = "_DE";
                     break;
             }
