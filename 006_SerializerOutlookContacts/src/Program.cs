@@ -372,7 +372,7 @@ namespace SerializerOutlookContacts
                     m_oLog = new TlcLog();
                 }
 
-                m_oLog.SetLogMode(LogType.FILE);
+                m_oLog.SetLogMode(LogMode.FILE);
                 m_oLog.SetClassName("SerializerOutlookContacts");            //NOME DELLA DLL/CLASSE
                 m_oLog.SetLogFile(m_sLogPath + @"\SerializerOutlookContacts.log");    //PATH COMPLETO DEL FILE DI LOG
 
