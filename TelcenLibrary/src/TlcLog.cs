@@ -35,7 +35,6 @@ namespace TelcenLibrary
         private string m_sClassName = "";
         private string m_sLogFile = "";
         private LogMode m_oLogMode = LogMode.FILE;
-        private readonly object m_oLock = new object();
 
         public void EnableLog(bool bEnableLog)
         {
@@ -65,20 +64,17 @@ namespace TelcenLibrary
             if (!m_bEnableLog || m_sLogFile.Length == 0)
                 return;
 
-            lock (m_oLock)
+            try
             {
-                try
+                if (m_oLogMode == LogMode.FILECIRCULAR && File.Exists(m_sLogFile) && new FileInfo(m_sLogFile).Length > lMAX_FILE_SIZE)
                 {
-                    if (m_oLogMode == LogMode.FILECIRCULAR && File.Exists(m_sLogFile) && new FileInfo(m_sLogFile).Length > lMAX_FILE_SIZE)
-                    {
-                        File.Delete(m_sLogFile);
-                    }
-                    File.AppendAllText(m_sLogFile, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}.{3}: {4}{5}", DateTime.Now, oType, m_sClassName, sMethod, sMessage, Environment.NewLine));
+                    File.Delete(m_sLogFile);
                 }
-                catch (Exception)
-                {
-                    // Un log che non si riesce a scrivere non ferma il chiamante
-                }
+                File.AppendAllText(m_sLogFile, string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}.{3}: {4}{5}", DateTime.Now, oType, m_sClassName, sMethod, sMessage, Environment.NewLine));
+            }
+            catch (Exception)
+            {
+                // Un log che non si riesce a scrivere non ferma il chiamante
             }
         }
 
