@@ -113,7 +113,7 @@ namespace PhoneManagers.Tests
         }
 
         [Fact]
-        public void TransferDialsTheTargetAndAnEmptyTargetDoesNothing()
+        public void TransferDialsTheTargetAndClosingTheCallCompletesIt()
         {
             IPhoneManager oPlugIn = Start("mario");
             M6350Server.IncomingCall("Mario Rossi", "0612345");
@@ -127,6 +127,13 @@ namespace PhoneManagers.Tests
             Assert.Equal("Start tcVERSO_USCITA 200 ", m_oEvents[m_oEvents.Count - 1]);
             M6350Server.Answer("Bianchi");
             Assert.Contains(m_oEvents, s => s.EndsWith(" 200 Bianchi"));
+
+            m_oEvents.Clear();
+            Assert.True(oPlugIn.CloseCall());
+            Assert.Equal(3, m_oEvents.FindAll(s => s == "End").Count);
+            m_oEvents.Clear();
+            Assert.True(oPlugIn.CallPhoneNumber("0612345"));
+            Assert.Equal(new[] { "Answer", "Start tcVERSO_USCITA 0612345 " }, m_oEvents);
         }
 
         [Theory]

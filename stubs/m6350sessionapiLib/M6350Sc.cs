@@ -41,6 +41,7 @@ namespace m6350sessionapiLib
             M6350Server.s_oSession = this;
             M6350Server.s_aoLines = new tLampState[2];
             M6350Server.s_asDisplay = new string[] { "", "" };
+            M6350Server.s_iTransferHeld = -1;
         }
 
         /// <summary>
@@ -121,6 +122,7 @@ namespace m6350sessionapiLib
                 if (iActive >= 0)
                 {
                     M6350Server.SetLamp(iActive, tLampState.LAMP_BROKENFLASH);
+                    M6350Server.s_iTransferHeld = iActive;
                     M6350Server.TakeLine(1 - iActive);
                 }
             }
@@ -145,11 +147,19 @@ namespace m6350sessionapiLib
             M6350Server.TakeLine(iLine >= 0 ? iLine : 0);
         }
 
+        /// <summary>
+        /// Releases the active line. While the transfer key holds the other line, the release
+        /// completes the transfer: the server joins the held and the dialled party, both lines free.
+        /// </summary>
         public void ReleaseEvent()
         {
             int iLine = M6350Server.FindLine(tLampState.LAMP_ON);
+            int iHeld = M6350Server.s_iTransferHeld;
+            M6350Server.s_iTransferHeld = -1;
             if (iLine >= 0)
                 M6350Server.SetLamp(iLine, tLampState.LAMP_OFF);
+            if (iLine >= 0 && iHeld >= 0 && M6350Server.s_aoLines[iHeld] == tLampState.LAMP_BROKENFLASH)
+                M6350Server.SetLamp(iHeld, tLampState.LAMP_OFF);
         }
 
         public void HoldEvent()
@@ -175,6 +185,10 @@ namespace m6350sessionapiLib
         internal static M6350ScAudio s_oAudio;
         internal static tLampState[] s_aoLines = new tLampState[2];
         internal static string[] s_asDisplay = { "", "" };
+        /// <summary>
+        /// The line that the transfer key holds until the release completes the transfer; -1 for none.
+        /// </summary>
+        internal static int s_iTransferHeld = -1;
 
         /// <summary>
         /// A call rings in on a free line: display row 0 the caller's name, row 1 the number.
