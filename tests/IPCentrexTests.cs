@@ -77,6 +77,7 @@ namespace PhoneManagers.Tests
             m_oEvents.Clear();
             Assert.True(oPlugIn.CloseCall());
             Assert.Equal("End", m_oEvents[m_oEvents.Count - 1]);
+            Assert.DoesNotContain("Unanswer", m_oEvents);
         }
 
         [Fact]

@@ -41,10 +41,10 @@ namespace PhoneManagers.Tests
             return oCtrl;
         }
 
-        Control Elmeg(string sIni, List<string> oInclude)
+        Control Elmeg(string sIni, List<string> oInclude, List<string> oExclude)
         {
             PhoneManagerElmeg.PhoneManagerSettingsCtrl oCtrl = new PhoneManagerElmeg.PhoneManagerSettingsCtrl();
-            oCtrl.Inizializza(sIni, m_oLog, m_oTapi, () => m_iChanges++, LanguageOption.LO_INGLESE, oInclude, new List<string>());
+            oCtrl.Inizializza(sIni, m_oLog, m_oTapi, () => m_iChanges++, LanguageOption.LO_INGLESE, oInclude, oExclude);
             return oCtrl;
         }
 
@@ -89,10 +89,10 @@ namespace PhoneManagers.Tests
         }
 
         [Fact]
-        public void ElmegListsOnlyIncludedLinesAndSavesTheChoice()
+        public void ElmegListsOnlyIncludedAndNotExcludedLinesAndSavesTheChoice()
         {
             string sIni = Ini("[General]\nDevice=Line 1\n");
-            PhoneManagerElmeg.PhoneManagerSettingsCtrl oCtrl = (PhoneManagerElmeg.PhoneManagerSettingsCtrl)Elmeg(sIni, new List<string> { "LINE" });
+            PhoneManagerElmeg.PhoneManagerSettingsCtrl oCtrl = (PhoneManagerElmeg.PhoneManagerSettingsCtrl)Elmeg(sIni, new List<string> { "LINE" }, new List<string>());
             ComboBox oCombo = Part<ComboBox>(oCtrl, "m_cboListaDispositivi");
 
             Assert.Equal(new[] { "Line 1", "Line 2" }, oCombo.Items.Cast<string>());
@@ -101,7 +101,8 @@ namespace PhoneManagers.Tests
             oCombo.SelectedItem = "Line 2";
             Assert.True(oCtrl.SaveOption());
             Assert.Equal("Line 2", new TlcIni(sIni).ReadStringValueFromIni("TapiPhoneManagerElmeg", "TapiDevice", false));
-            Assert.Equal(3, Part<ComboBox>(Elmeg(Ini(""), new List<string>()), "m_cboListaDispositivi").Items.Count);
+            Assert.Equal(3, Part<ComboBox>(Elmeg(Ini(""), new List<string>(), new List<string>()), "m_cboListaDispositivi").Items.Count);
+            Assert.Equal(new[] { "Alcatel 1", "Line 1" }, Part<ComboBox>(Elmeg(Ini(""), new List<string>(), new List<string> { "line 2" }), "m_cboListaDispositivi").Items.Cast<string>());
         }
     }
 }

@@ -104,8 +104,9 @@ namespace PhoneManagerElmeg
                 for (int i = 0; i < m_oTapiCtrl.Lines.Length; i++)
                 {
                     // A device is listed when both lists are empty, or when its name contains any
-                    // include entry, ignoring case; an empty include list lets every line through.
-                    if ((m_oDeviceListInclude.Count == 0 && m_oDeviceListExclude.Count == 0) || IsDeviceNameIncluded(m_oTapiCtrl.Lines[i].DeviceName))
+                    // include entry and no exclude entry, ignoring case; an empty include list lets
+                    // every line through.
+                    if ((m_oDeviceListInclude.Count == 0 && m_oDeviceListExclude.Count == 0) || (IsDeviceNameIncluded(m_oTapiCtrl.Lines[i].DeviceName) && !IsDeviceNameExcluded(m_oTapiCtrl.Lines[i].DeviceName)))
                     {
                         m_cboListaDispositivi.Items.Add(m_oTapiCtrl.Lines[i].DeviceName);
                     }
@@ -156,7 +157,15 @@ namespace PhoneManagerElmeg
 
         bool IsDeviceNameExcluded(string sDeviceName)
         {
-            return true;
+            foreach (string sDeviceNameExclude in m_oDeviceListExclude)
+            {
+                if (sDeviceName.ToLower().Contains(sDeviceNameExclude.ToLower()))
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
 
         /// <summary>

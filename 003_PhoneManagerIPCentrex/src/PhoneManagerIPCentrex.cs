@@ -107,7 +107,7 @@ namespace PhoneManagerIPCentrex
 
         /// <summary>
         /// Brings the call back to idle: no direction, not held, not in progress, not answered, no
-        /// incoming line.
+        /// incoming or held line.
         /// </summary>
         private void ResetCallState()
         {
@@ -122,6 +122,8 @@ namespace PhoneManagerIPCentrex
             m_bAnswered = false;
 
             m_iCurrentIncomingLine = -1;
+
+            m_iHeldLine = -1;
 
         }
 
@@ -387,9 +389,9 @@ namespace PhoneManagerIPCentrex
                 return false;
             }
 
-            // Resuming presses the main line key, not the second line key, even when the held call
-            // is on the second line.
-            m_oPhoneInput.FeatureKeyEvent(m_iLineFeatureKey);
+            // Resuming presses the key of the line whose lamp reported the hold, or the main line
+            // key when none did.
+            m_oPhoneInput.FeatureKeyEvent(m_iHeldLine > -1 ? m_iHeldLine : m_iLineFeatureKey);
 
             mbOnHold = false;
             this.AnswerCall(0);
@@ -543,6 +545,7 @@ namespace PhoneManagerIPCentrex
         private int m_iLineFeatureKey2 = -1;
         private int m_iTranferKey = -1;
         private int m_iCurrentIncomingLine = -1;
+        private int m_iHeldLine = -1;
         /// <summary>
         /// Rebuilds caller and called numbers from the two top display rows (0 and 1); rows 2 and
         /// up are ignored. Nothing fires until a row is written after a lower-numbered row that
@@ -624,14 +627,18 @@ namespace PhoneManagerIPCentrex
                 {
                     // A number shown with no ring and no dial in progress counts as outgoing (2);
                     // for outgoing calls the answer event is raised right after the start event,
-                    // since no ring phase is followed here.
+                    // since no ring phase is followed here, so the call is not reported as
+                    // unanswered when it ends.
                     if (miCurrentCallDirection == 0)
                         miCurrentCallDirection = 2;
                     m_oLog.Log(LogType.LG_DEBUG, "m_oPhoneInput_UpdateDisplay -> trigger", "DIR: " + miCurrentCallDirection + " - " + sAltroNumero + " - " + sNumero);
                     m_bCallOnProgress = true;
                     StartCall(0, (miCurrentCallDirection == 2 ? TIPO_CHIAMATA.tcVERSO_USCITA : TIPO_CHIAMATA.tcVERSO_INGRESSO), sNumero, sAltroNumero);
                     if (miCurrentCallDirection == 2)
+                    {
+                        m_bAnswered = true;
                         AnswerCall(0);
+                    }
                 }
 
             }
@@ -647,9 +654,9 @@ namespace PhoneManagerIPCentrex
 
         /// <summary>
         /// The lowest-numbered line key the phone reports becomes the main line key that dialling
-        /// and resume press. Any later line key with a higher number is stored as the second line;
-        /// one with a lower number replaces the main key without moving the old main key to the
-        /// second slot.
+        /// presses, and resume when no held line is known. Any later line key with a higher number
+        /// is stored as the second line; one with a lower number replaces the main key without
+        /// moving the old main key to the second slot.
         /// </summary>
         void m_oPhoneInput_UpdateFeatureKey(int key, string label, m6350sessionapiLib.tFeatCode feature)
         {
@@ -690,8 +697,9 @@ namespace PhoneManagerIPCentrex
                 {
 
                     m_oLog.Log(LogType.LG_DEBUG, "m_oPhoneInput_UpdateLamp", "End Call");
-                    // An incoming call that ends before its lamp turned ON is reported as
-                    // unanswered first, then as ended.
+                    // A call that ends before it was answered (an incoming call whose lamp never
+                    // turned ON, an outgoing one whose called party never showed on the display)
+                    // is reported as unanswered first, then as ended.
                     if (!m_bAnswered)
                         UnanswerCall(0);
                     this.EndCall(0, false);
@@ -703,6 +711,7 @@ namespace PhoneManagerIPCentrex
                 if (state == m6350sessionapiLib.tLampState.LAMP_BROKENFLASH)
                 {
                     mbOnHold = true;
+                    m_iHeldLine = lamp;
                     this.HoldCallEvt(0);
                     
                 }

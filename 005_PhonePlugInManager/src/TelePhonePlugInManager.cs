@@ -18,6 +18,7 @@ namespace PhonePlugInManager
         private Dictionary<string, IPhoneManager> m_oListaPlugInTelefonici = new Dictionary<string, IPhoneManager>();
         private List<string> m_oListaDriverTapi = new List<string>();
         private TelcenLibrary.TlcLog m_oLog;
+        private Exception m_oTapiException;
 
         #endregion
         
@@ -53,7 +54,8 @@ namespace PhonePlugInManager
                 m_oTapi.AboutSerialNumber = "YOUR-TAPIEX-SERIAL-NUMBER";     
                 
             }
-            catch (Exception) { }
+            // There is no log yet: the error is kept and logged if Initialize fails.
+            catch (Exception oEx) { m_oTapiException = oEx; }
         }
 
         /// <summary>
@@ -76,8 +78,8 @@ namespace PhonePlugInManager
 
                 m_oTapi.Initialize();
 
-                // Driver names are appended without clearing the list first, so calling Initialize
-                // twice leaves every line name listed twice.
+                // The driver list is rebuilt from the TAPI lines on each call.
+                m_oListaDriverTapi.Clear();
                 for (int i = 0; i < m_oTapi.Lines.Length; i++)
                 {
                     m_oListaDriverTapi.Add(m_oTapi.Lines[i].DeviceName);
@@ -99,6 +101,8 @@ namespace PhonePlugInManager
             catch (Exception oEx)
             {                
                 m_oLog.Log(TelcenLibrary.LogType.ERROR, "Initialize", "E' fallita la fase di inizializzazione della classe");
+                if (m_oTapiException != null)
+                    m_oLog.LogException(m_oTapiException);
                 m_oLog.LogException(oEx);
 
                 bReturn = false;

@@ -34,6 +34,7 @@ namespace SerializerOutlookContacts
             try
             {
                 NetMAPI oMapi;
+                bool bContattiCaricati = false;
                 int iParams = args.Length;
                 // With no arguments the tool exits silently; with one or two, the missing log and
                 // data folders default to the executable's folder; any extra arguments beyond
@@ -120,6 +121,7 @@ namespace SerializerOutlookContacts
                                 
                                 m_oLog.Log(LogType.INFO, "Main", "Ho aggiunto alla lista il puntatore della cartella");
                                 LoadOutlookContacts(oMapi);
+                                bContattiCaricati = true;
 
                                 m_oLog.Log(LogType.INFO, "Main", "I dati sono stati caricati da Outlook");
 
@@ -138,10 +140,9 @@ namespace SerializerOutlookContacts
                             m_oLog.Log(LogType.ERROR, "Main", "La funzione oMapi.OpenMessageStore() è fallita");
                         }
 
-                        // The data file is written whenever login succeeded, even if opening the
-                        // store or the contact folder failed, so an empty collection can overwrite
-                        // an earlier file.
-                        if (!TlcSerializeObject.CryptSerializeObject(m_oObjContactCollection, m_sDataPath + "\\" + sDATA_FILE_OUTLOOK,sKEY_SERIALIZE, sKEY_IV_SERIALIZE))
+                        // The data file is written only when the contacts were read, so a store or
+                        // contact folder that failed to open leaves an earlier file as it is.
+                        if (bContattiCaricati && !TlcSerializeObject.CryptSerializeObject(m_oObjContactCollection, m_sDataPath + "\\" + sDATA_FILE_OUTLOOK,sKEY_SERIALIZE, sKEY_IV_SERIALIZE))
                         {
                             m_oLog.Log(LogType.ERROR, "Main", "Fallita la funzione si Serialize nel path: " + m_sDataPath );
                         }
