@@ -105,7 +105,7 @@ namespace PhoneManagerElmeg
                 {
                     // A device is listed when both lists are empty, or when its name contains any
                     // include entry and no exclude entry, ignoring case; an empty include list lets
-                    // every line through.
+                    // every line that is not excluded through.
                     if ((m_oDeviceListInclude.Count == 0 && m_oDeviceListExclude.Count == 0) || (IsDeviceNameIncluded(m_oTapiCtrl.Lines[i].DeviceName) && !IsDeviceNameExcluded(m_oTapiCtrl.Lines[i].DeviceName)))
                     {
                         m_cboListaDispositivi.Items.Add(m_oTapiCtrl.Lines[i].DeviceName);
