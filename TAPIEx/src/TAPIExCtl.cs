@@ -308,134 +308,134 @@ namespace TAPIEx
 		/// can see null; copying the field into a local first avoids that. An exception thrown by a
 		/// handler reaches the caller and stops the remaining handlers on that event.
 		/// </summary>
-		protected void raise_OnAddressStateChange(object i1, OnAddressStateChangeArgs i2)
+		protected void raise_OnAddressStateChange(object Sender, OnAddressStateChangeArgs e)
 		{
 			if (OnAddressStateChange != null)
 			{
-				OnAddressStateChange(i1, i2);
+				OnAddressStateChange(Sender, e);
 			}
 		}
 
-		protected void raise_OnBusy(object i1, OnBusyArgs i2)
+		protected void raise_OnBusy(object Sender, OnBusyArgs e)
 		{
 			if (OnBusy != null)
 			{
-				OnBusy(i1, i2);
+				OnBusy(Sender, e);
 			}
 		}
 
-		protected void raise_OnCallInfoChanged(object i1, OnCallInfoChangedArgs i2)
+		protected void raise_OnCallInfoChanged(object Sender, OnCallInfoChangedArgs e)
 		{
 			if (OnCallInfoChanged != null)
 			{
-				OnCallInfoChanged(i1, i2);
+				OnCallInfoChanged(Sender, e);
 			}
 		}
 
-		protected void raise_OnCallStateChange(object i1, OnCallStateChangeArgs i2)
+		protected void raise_OnCallStateChange(object Sender, OnCallStateChangeArgs e)
 		{
 			if (OnCallStateChange != null)
 			{
-				OnCallStateChange(i1, i2);
+				OnCallStateChange(Sender, e);
 			}
 		}
 
-		protected void raise_OnCallerID(object i1, OnCallerIDArgs i2)
+		protected void raise_OnCallerID(object Sender, OnCallerIDArgs e)
 		{
 			if (OnCallerID != null)
 			{
-				OnCallerID(i1, i2);
+				OnCallerID(Sender, e);
 			}
 		}
 
-		protected void raise_OnConnected(object i1, OnConnectedArgs i2)
+		protected void raise_OnConnected(object Sender, OnConnectedArgs e)
 		{
 			if (OnConnected != null)
 			{
-				OnConnected(i1, i2);
+				OnConnected(Sender, e);
 			}
 		}
 
-		protected void raise_OnDTMF(object i1, OnDTMFArgs i2)
+		protected void raise_OnDTMF(object Sender, OnDTMFArgs e)
 		{
 			if (OnDTMF != null)
 			{
-				OnDTMF(i1, i2);
+				OnDTMF(Sender, e);
 			}
 		}
 
-		protected void raise_OnDTMFTimeOut(object i1, OnReferCallArgs i2)
+		protected void raise_OnDTMFTimeOut(object Sender, OnReferCallArgs e)
 		{
 			if (OnDTMFTimeOut != null)
 			{
-				OnDTMFTimeOut(i1, i2);
+				OnDTMFTimeOut(Sender, e);
 			}
 		}
 
-		protected void raise_OnDataPassThrough(object i1, OnDataPassThroughArgs i2)
+		protected void raise_OnDataPassThrough(object Sender, OnDataPassThroughArgs e)
 		{
 			if (OnDataPassThrough != null)
 			{
-				OnDataPassThrough(i1, i2);
+				OnDataPassThrough(Sender, e);
 			}
 		}
 
 		/// <summary>
 		/// If no handler is attached, debug output is discarded.
 		/// </summary>
-		protected void raise_OnDebug(object i1, OnDebugArgs i2)
+		protected void raise_OnDebug(object Sender, OnDebugArgs e)
 		{
 			if (OnDebug != null)
 			{
-				OnDebug(i1, i2);
+				OnDebug(Sender, e);
 			}
 		}
 
-		protected void raise_OnDevSpecific(object i1, OnDevSpecificArgs i2)
+		protected void raise_OnDevSpecific(object Sender, OnDevSpecificArgs e)
 		{
 			if (OnDevSpecific != null)
 			{
-				OnDevSpecific(i1, i2);
+				OnDevSpecific(Sender, e);
 			}
 		}
 
-		protected void raise_OnDevSpecificFeature(object i1, OnDevSpecificFeatureArgs i2)
+		protected void raise_OnDevSpecificFeature(object Sender, OnDevSpecificFeatureArgs e)
 		{
 			if (OnDevSpecificFeature != null)
 			{
-				OnDevSpecificFeature(i1, i2);
+				OnDevSpecificFeature(Sender, e);
 			}
 		}
 
-		protected void raise_OnDeviceStateChanged(object i1, OnDeviceStateChangedArgs i2)
+		protected void raise_OnDeviceStateChanged(object Sender, OnDeviceStateChangedArgs e)
 		{
 			if (OnDeviceStateChanged != null)
 			{
-				OnDeviceStateChanged(i1, i2);
+				OnDeviceStateChanged(Sender, e);
 			}
 		}
 
-		protected void raise_OnToneDetected(object i1, OnToneDetectedArgs i2)
+		protected void raise_OnToneDetected(object Sender, OnToneDetectedArgs e)
 		{
 			if (OnToneDetected != null)
 			{
-				OnToneDetected(i1, i2);
+				OnToneDetected(Sender, e);
 			}
 		}
 
-		protected void raise_OnDialTone(object i1, OnDialToneArgs i2)
+		protected void raise_OnDialTone(object Sender, OnDialToneArgs e)
 		{
 			if (OnDialTone != null)
 			{
-				OnDialTone(i1, i2);
+				OnDialTone(Sender, e);
 			}
 		}
 
-		protected void raise_OnDisConnected(object i1, OnDisConnectedArgs i2)
+		protected void raise_OnDisConnected(object Sender, OnDisConnectedArgs e)
 		{
 			if (OnDisConnected != null)
 			{
-				OnDisConnected(i1, i2);
+				OnDisConnected(Sender, e);
 			}
 		}
 
@@ -443,270 +443,270 @@ namespace TAPIEx
 		/// Passes a line-level argument, unlike OnIdle and OnDisConnected, which carry call-level
 		/// arguments.
 		/// </summary>
-		protected void raise_OnEndCall(object i1, OnReferLineArgs i2)
+		protected void raise_OnEndCall(object Sender, OnReferLineArgs e)
 		{
 			if (OnEndCall != null)
 			{
-				OnEndCall(i1, i2);
+				OnEndCall(Sender, e);
 			}
 		}
 
 		/// <summary>
 		/// If no handler is attached, the error is dropped silently; nothing else reports it.
 		/// </summary>
-		protected void raise_OnError(object i1, OnErrorArgs i2)
+		protected void raise_OnError(object Sender, OnErrorArgs e)
 		{
 			if (OnError != null)
 			{
-				OnError(i1, i2);
+				OnError(Sender, e);
 			}
 		}
 
-		protected void raise_OnFrequencyData(object i1, OnReferCallArgs i2)
+		protected void raise_OnFrequencyData(object Sender, OnReferCallArgs e)
 		{
 			if (OnFrequencyData != null)
 			{
-				OnFrequencyData(i1, i2);
+				OnFrequencyData(Sender, e);
 			}
 		}
 
-		protected void raise_OnFrequencyDetected(object i1, OnFrequencyDetectedArgs i2)
+		protected void raise_OnFrequencyDetected(object Sender, OnFrequencyDetectedArgs e)
 		{
 			if (OnFrequencyDetected != null)
 			{
-				OnFrequencyDetected(i1, i2);
+				OnFrequencyDetected(Sender, e);
 			}
 		}
 
-		protected void raise_OnGatherDigitsTerminated(object i1, OnGatherDigitsTerminatedArgs i2)
+		protected void raise_OnGatherDigitsTerminated(object Sender, OnGatherDigitsTerminatedArgs e)
 		{
 			if (OnGatherDigitsTerminated != null)
 			{
-				OnGatherDigitsTerminated(i1, i2);
+				OnGatherDigitsTerminated(Sender, e);
 			}
 		}
 
-		protected void raise_OnGenerateComplete(object i1, OnGenerateCompleteArgs i2)
+		protected void raise_OnGenerateComplete(object Sender, OnGenerateCompleteArgs e)
 		{
 			if (OnGenerateComplete != null)
 			{
-				OnGenerateComplete(i1, i2);
+				OnGenerateComplete(Sender, e);
 			}
 		}
 
-		protected void raise_OnHold(object i1, OnReferCallArgs i2)
+		protected void raise_OnHold(object Sender, OnReferCallArgs e)
 		{
 			if (OnHold != null)
 			{
-				OnHold(i1, i2);
+				OnHold(Sender, e);
 			}
 		}
 
-		protected void raise_OnIdle(object i1, OnReferCallArgs i2)
+		protected void raise_OnIdle(object Sender, OnReferCallArgs e)
 		{
 			if (OnIdle != null)
 			{
-				OnIdle(i1, i2);
+				OnIdle(Sender, e);
 			}
 		}
 
-		protected void raise_OnInfo(object i1, OnInfoArgs i2)
+		protected void raise_OnInfo(object Sender, OnInfoArgs e)
 		{
 			if (OnInfo != null)
 			{
-				OnInfo(i1, i2);
+				OnInfo(Sender, e);
 			}
 		}
 
-		protected void raise_OnLineDynamicCreate(object i1, OnReferLineArgs i2)
+		protected void raise_OnLineDynamicCreate(object Sender, OnReferLineArgs e)
 		{
 			if (OnLineDynamicCreate != null)
 			{
-				OnLineDynamicCreate(i1, i2);
+				OnLineDynamicCreate(Sender, e);
 			}
 		}
 
-		protected void raise_OnLineDynamicRemove(object i1, OnReferLineArgs i2)
+		protected void raise_OnLineDynamicRemove(object Sender, OnReferLineArgs e)
 		{
 			if (OnLineDynamicRemove != null)
 			{
-				OnLineDynamicRemove(i1, i2);
+				OnLineDynamicRemove(Sender, e);
 			}
 		}
 
-		protected void raise_OnLineReply(object i1, OnLineReplyArgs i2)
+		protected void raise_OnLineReply(object Sender, OnLineReplyArgs e)
 		{
 			if (OnLineReply != null)
 			{
-				OnLineReply(i1, i2);
+				OnLineReply(Sender, e);
 			}
 		}
 
-		protected void raise_OnMonitorMedia(object i1, OnMonitorMediaArgs i2)
+		protected void raise_OnMonitorMedia(object Sender, OnMonitorMediaArgs e)
 		{
 			if (OnMonitorMedia != null)
 			{
-				OnMonitorMedia(i1, i2);
+				OnMonitorMedia(Sender, e);
 			}
 		}
 
-		protected void raise_OnNewCall(object i1, OnReferCallArgs i2)
+		protected void raise_OnNewCall(object Sender, OnReferCallArgs e)
 		{
 			if (OnNewCall != null)
 			{
-				OnNewCall(i1, i2);
+				OnNewCall(Sender, e);
 			}
 		}
 
-		protected void raise_OnOffering(object i1, OnOfferingArgs i2)
+		protected void raise_OnOffering(object Sender, OnOfferingArgs e)
 		{
 			if (OnOffering != null)
 			{
-				OnOffering(i1, i2);
+				OnOffering(Sender, e);
 			}
 		}
 
-		protected void raise_OnPhoneButton(object i1, OnPhoneButtonArgs i2)
+		protected void raise_OnPhoneButton(object Sender, OnPhoneButtonArgs e)
 		{
 			if (OnPhoneButton != null)
 			{
-				OnPhoneButton(i1, i2);
+				OnPhoneButton(Sender, e);
 			}
 		}
 
-		protected void raise_OnPhoneDevSpecific(object i1, OnPhoneDevSpecificArgs i2)
+		protected void raise_OnPhoneDevSpecific(object Sender, OnPhoneDevSpecificArgs e)
 		{
 			if (OnPhoneDevSpecific != null)
 			{
-				OnPhoneDevSpecific(i1, i2);
+				OnPhoneDevSpecific(Sender, e);
 			}
 		}
 
-		protected void raise_OnPhoneDynamicCreate(object i1, OnPhoneDynamicCreateArgs i2)
+		protected void raise_OnPhoneDynamicCreate(object Sender, OnPhoneDynamicCreateArgs e)
 		{
 			if (OnPhoneDynamicCreate != null)
 			{
-				OnPhoneDynamicCreate(i1, i2);
+				OnPhoneDynamicCreate(Sender, e);
 			}
 		}
 
-		protected void raise_OnPhoneDynamicRemove(object i1, OnPhoneDynamicRemoveArgs i2)
+		protected void raise_OnPhoneDynamicRemove(object Sender, OnPhoneDynamicRemoveArgs e)
 		{
 			if (OnPhoneDynamicRemove != null)
 			{
-				OnPhoneDynamicRemove(i1, i2);
+				OnPhoneDynamicRemove(Sender, e);
 			}
 		}
 
-		protected void raise_OnPhoneStateChanged(object i1, OnPhoneStateChangedArgs i2)
+		protected void raise_OnPhoneStateChanged(object Sender, OnPhoneStateChangedArgs e)
 		{
 			if (OnPhoneStateChanged != null)
 			{
-				OnPhoneStateChanged(i1, i2);
+				OnPhoneStateChanged(Sender, e);
 			}
 		}
 
-		protected void raise_OnPlayBackComplete(object i1, OnReferCallArgs i2)
+		protected void raise_OnPlayBackComplete(object Sender, OnReferCallArgs e)
 		{
 			if (OnPlayBackComplete != null)
 			{
-				OnPlayBackComplete(i1, i2);
+				OnPlayBackComplete(Sender, e);
 			}
 		}
 
-		protected void raise_OnRecordComplete(object i1, OnReferCallArgs i2)
+		protected void raise_OnRecordComplete(object Sender, OnReferCallArgs e)
 		{
 			if (OnRecordComplete != null)
 			{
-				OnRecordComplete(i1, i2);
+				OnRecordComplete(Sender, e);
 			}
 		}
 
-		protected void raise_OnRecordTimeOut(object i1, OnReferCallArgs i2)
+		protected void raise_OnRecordTimeOut(object Sender, OnReferCallArgs e)
 		{
 			if (OnRecordTimeOut != null)
 			{
-				OnRecordTimeOut(i1, i2);
+				OnRecordTimeOut(Sender, e);
 			}
 		}
 
-		protected void raise_OnRequestMakeCall(object i1, OnRequestMakeCallArgs i2)
+		protected void raise_OnRequestMakeCall(object Sender, OnRequestMakeCallArgs e)
 		{
 			if (OnRequestMakeCall != null)
 			{
-				OnRequestMakeCall(i1, i2);
+				OnRequestMakeCall(Sender, e);
 			}
 		}
 
-		protected void raise_OnRing(object i1, OnRingArgs i2)
+		protected void raise_OnRing(object Sender, OnRingArgs e)
 		{
 			if (OnRing != null)
 			{
-				OnRing(i1, i2);
+				OnRing(Sender, e);
 			}
 		}
 
-		protected void raise_OnSetupTransferExComplete(object i1, OnSetupTransferExCompleteArgs i2)
+		protected void raise_OnSetupTransferExComplete(object Sender, OnSetupTransferExCompleteArgs e)
 		{
 			if (OnSetupTransferExComplete != null)
 			{
-				OnSetupTransferExComplete(i1, i2);
+				OnSetupTransferExComplete(Sender, e);
 			}
 		}
 
-		protected void raise_OnSilence(object i1, OnReferCallArgs i2)
+		protected void raise_OnSilence(object Sender, OnReferCallArgs e)
 		{
 			if (OnSilence != null)
 			{
-				OnSilence(i1, i2);
+				OnSilence(Sender, e);
 			}
 		}
 
-		protected void raise_OnSilenceEnd(object i1, OnSilenceEndArgs i2)
+		protected void raise_OnSilenceEnd(object Sender, OnSilenceEndArgs e)
 		{
 			if (OnSilenceEnd != null)
 			{
-				OnSilenceEnd(i1, i2);
+				OnSilenceEnd(Sender, e);
 			}
 		}
 
-		protected void raise_OnSilenceStart(object i1, OnSilenceStartArgs i2)
+		protected void raise_OnSilenceStart(object Sender, OnSilenceStartArgs e)
 		{
 			if (OnSilenceStart != null)
 			{
-				OnSilenceStart(i1, i2);
+				OnSilenceStart(Sender, e);
 			}
 		}
 
-		protected void raise_OnSpeakState(object i1, OnSpeakStateArgs i2)
+		protected void raise_OnSpeakState(object Sender, OnSpeakStateArgs e)
 		{
 			if (OnSpeakState != null)
 			{
-				OnSpeakState(i1, i2);
+				OnSpeakState(Sender, e);
 			}
 		}
 
-		protected void raise_OnSpeechRecognition(object i1, OnSpeechRecognitionArgs i2)
+		protected void raise_OnSpeechRecognition(object Sender, OnSpeechRecognitionArgs e)
 		{
 			if (OnSpeechRecognition != null)
 			{
-				OnSpeechRecognition(i1, i2);
+				OnSpeechRecognition(Sender, e);
 			}
 		}
 
-		protected void raise_OnSpecialInfo(object i1, OnSpecialInfoArgs i2)
+		protected void raise_OnSpecialInfo(object Sender, OnSpecialInfoArgs e)
 		{
 			if (OnSpecialInfo != null)
 			{
-				OnSpecialInfo(i1, i2);
+				OnSpecialInfo(Sender, e);
 			}
 		}
 
-		protected void raise_OnTTYDetection(object i1, OnTTYDetectionArgs i2)
+		protected void raise_OnTTYDetection(object Sender, OnTTYDetectionArgs e)
 		{
 			if (OnTTYDetection != null)
 			{
-				OnTTYDetection(i1, i2);
+				OnTTYDetection(Sender, e);
 			}
 		}
 
@@ -714,11 +714,11 @@ namespace TAPIEx
 		/// Raised each time an incoming audio buffer is available. Handlers run on the raising
 		/// thread, so heavy work here holds up delivery of the next buffer.
 		/// </summary>
-		protected void raise_OnWaveInBuffer(object i1, OnWaveInBufferArgs i2)
+		protected void raise_OnWaveInBuffer(object Sender, OnWaveInBufferArgs e)
 		{
 			if (OnWaveInBuffer != null)
 			{
-				OnWaveInBuffer(i1, i2);
+				OnWaveInBuffer(Sender, e);
 			}
 		}
 
@@ -726,11 +726,11 @@ namespace TAPIEx
 		/// Raised each time an outgoing audio buffer is available. As with OnWaveInBuffer, a slow
 		/// handler delays the thread that raises it.
 		/// </summary>
-		protected void raise_OnWaveOutBuffer(object i1, OnWaveOutBufferArgs i2)
+		protected void raise_OnWaveOutBuffer(object Sender, OnWaveOutBufferArgs e)
 		{
 			if (OnWaveOutBuffer != null)
 			{
-				OnWaveOutBuffer(i1, i2);
+				OnWaveOutBuffer(Sender, e);
 			}
 		}
 		#endregion
