@@ -22,7 +22,7 @@ namespace PhonePlugInManager
 
         #endregion
         
-        #region Propriet√†
+        #region Proprietà
 
         public string LogFilePath
         {
@@ -193,17 +193,17 @@ namespace PhonePlugInManager
         {
             // A list is used as a set: each distinct technology is counted once. Three plug-ins
             // with technologies A, A, B give 2.
-            List<PhoneManagerTechnology> oLipoPlugIn = new List<PhoneManagerTechnology>();
+            List<PhoneManagerTechnology> oTipoPlugIn = new List<PhoneManagerTechnology>();
 
             foreach (string sKey in m_oListaPlugInTelefonici.Keys)
             {
-                if (!oLipoPlugIn.Contains(m_oListaPlugInTelefonici[sKey].GetPhoneManagerTechnology()))
+                if (!oTipoPlugIn.Contains(m_oListaPlugInTelefonici[sKey].GetPhoneManagerTechnology()))
                 {
-                    oLipoPlugIn.Add(m_oListaPlugInTelefonici[sKey].GetPhoneManagerTechnology());
+                    oTipoPlugIn.Add(m_oListaPlugInTelefonici[sKey].GetPhoneManagerTechnology());
                 }
             }
 
-            return oLipoPlugIn.Count;
+            return oTipoPlugIn.Count;
         }
 
         public List<string> GetListaPlugIn()
@@ -268,9 +268,8 @@ namespace PhonePlugInManager
                 m_oLog.SetLogFile(m_oLogFilePath + sLOG_FILE_NAME);
                 m_oLog.SetLogMode(TelcenLibrary.LogMode.FILECIRCULAR);
             }
-            catch (Exception oEx)
+            catch (Exception)
             {
-                string sEx = oEx.Message;
                 bReturn = false;
             }
 

@@ -381,9 +381,8 @@ namespace SerializerOutlookContacts
                 // against "1".
                 m_oLog.EnableLog(m_oIni.ReadBoolValueFromIni(sSECTION_GENERALE, sENTRY_ENABLE_LOG, sTRUE_VALUE));
             }
-            catch (Exception eEx)
+            catch (Exception)
             {
-                string sErrorMessage = eEx.Message;
             }
         }
         #endregion
