@@ -142,14 +142,14 @@ namespace PhoneManagerIPCentrex
         /// The return value only says whether Login threw. Whether the session is really logged in
         /// shows up later in m_oPhoneSession_LoggedIn.
         /// </summary>
-        private bool LoginToIpCentrex(m6350sessionapiLib.tLoginRequestType miLoginType)
+        private bool LoginToIpCentrex(m6350sessionapiLib.tLoginRequestType oLoginType)
         {
             try
             {
                 // Cleared before logging in, so calls are refused until the session confirms the
                 // login.
                 mbLoggedIn = false;
-                m_oPhoneSession.Login(miLoginType, msUser, msPwd);
+                m_oPhoneSession.Login(oLoginType, msUser, msPwd);
                 m_oPhoneInput.UpdateState();
             }
             catch (Exception ex)
@@ -179,9 +179,7 @@ namespace PhoneManagerIPCentrex
 
         public string GetPhoneManagerDescription()
         {
-            string ret = GetStringResource("IDS_DESCRIZIONE_PLUGIN", m_oLanguage);
-
-            return ret;
+            return GetStringResource("IDS_DESCRIZIONE_PLUGIN", m_oLanguage);
         }
 
         /// <summary>
@@ -536,7 +534,7 @@ namespace PhoneManagerIPCentrex
         }
 
         private string m_sLogFolder = "";
-        private string m_sLogFile = "PhoneManagerNortelIPCentrex.log";
+        private string m_sLogFile = sLOG_FILE;
         private string m_sIniFile = "";
         private m6350sessionapiLib.tLoginRequestType miLoginType = m6350sessionapiLib.tLoginRequestType.LOGIN_REQUEST_JOIN;
         private string[] mlstLastDisplayRows = new string[2];
@@ -567,9 +565,6 @@ namespace PhoneManagerIPCentrex
                 }
                 mlstLastDisplayRows[line] = data;
                 miLastUpdatedRow = line;
-            }
-            else
-            {
             }
             if (bTriggerEvent)
             {

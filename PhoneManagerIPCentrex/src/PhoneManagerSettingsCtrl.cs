@@ -43,10 +43,10 @@ namespace PhoneManagerIPCentrex
                 m_oIni = new TlcIni(sFileIni);
             }
 
-            txtUsername.Text = m_oIni.ReadStringValueFromIni("CustomPhoneManagerIPCentrex", "User", false);
+            txtUsername.Text = m_oIni.ReadStringValueFromIni(PhoneManagerIPCentrex.sSECTION_PHONE_MANAGER, PhoneManagerIPCentrex.sENTRY_USER, false);
             // Section, key and flag must match the ones used in SaveOption, or the saved value
             // will not read back.
-            txtPassword.Text = m_oIni.ReadStringValueFromIni("CustomPhoneManagerIPCentrex", "Password", true);
+            txtPassword.Text = m_oIni.ReadStringValueFromIni(PhoneManagerIPCentrex.sSECTION_PHONE_MANAGER, PhoneManagerIPCentrex.sENTRY_PWD, true);
             // Assigned only after both boxes are filled, so the TextChanged events raised while
             // loading do not report an edit to the host.
             m_oDelegateSettingsChange = oDelegate;
@@ -64,24 +64,24 @@ namespace PhoneManagerIPCentrex
         private string GetStringResource(string sResource, LanguageOption oLanguage)
         {
             // assegno la lingua
-            string sLanguageCode = "_EN";
+            string sLanguageCode = PhoneManagerIPCentrex.sINGLESE;
             // Any value not listed keeps the English suffix.
             switch (oLanguage)
             {
                 case LanguageOption.LO_ITALIANO:
-                    sLanguageCode = "_IT";
+                    sLanguageCode = PhoneManagerIPCentrex.sITALIANO;
                     break;
                 case LanguageOption.LO_INGLESE:
-                    sLanguageCode = "_EN";
+                    sLanguageCode = PhoneManagerIPCentrex.sINGLESE;
                     break;
                 case LanguageOption.LO_SPAGNOLO:
-                    sLanguageCode = "_ES";
+                    sLanguageCode = PhoneManagerIPCentrex.sSPAGNOLO;
                     break;
                 case LanguageOption.LO_FRANCESE:
-                    sLanguageCode = "_FR";
+                    sLanguageCode = PhoneManagerIPCentrex.sFRANCESE;
                     break;
                 case LanguageOption.LO_TEDESCO:
-                    sLanguageCode = "_DE";
+                    sLanguageCode = PhoneManagerIPCentrex.sTEDESCO;
                     break;
             }
 
@@ -98,12 +98,12 @@ namespace PhoneManagerIPCentrex
 
             // Returns at the first failed write, so a false result can leave the user name saved
             // but the password not.
-            if (!m_oIni.WriteStringValueToIni("CustomPhoneManagerIPCentrex", "User", txtUsername.Text, false))
+            if (!m_oIni.WriteStringValueToIni(PhoneManagerIPCentrex.sSECTION_PHONE_MANAGER, PhoneManagerIPCentrex.sENTRY_USER, txtUsername.Text, false))
             {
                 return false;
             }
 
-            if (!m_oIni.WriteStringValueToIni("CustomPhoneManagerIPCentrex", "Password", txtPassword.Text, true))
+            if (!m_oIni.WriteStringValueToIni(PhoneManagerIPCentrex.sSECTION_PHONE_MANAGER, PhoneManagerIPCentrex.sENTRY_PWD, txtPassword.Text, true))
             {
                 return false;
             }
